@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class SoundManager : MonoBehaviour
+{
+    [SerializeField] private AudioSource audioSource;
+    public AudioClip[] failAudio;
+    public static SoundManager instance { get; set; }
+
+    private void Start()
+    {
+        // Set in Start, not Awake, so a sound played from another object's Awake would find no
+        // instance.
+        instance = this;
+
+        EventHander.OnGameOvertEvent += EventHander_OnGameOvertEvent;
+
+    }
+
+    private void OnDestroy()
+    {
+        EventHander.OnGameOvertEvent -= EventHander_OnGameOvertEvent;
+    }
+    private void EventHander_OnGameOvertEvent()
+    {
+        PlayeSound(failAudio[Random.Range(0, failAudio.Length)]);
+    }
+
+    /// <summary>
+    /// PlayOneShot lets clips overlap on the single source rather than cutting each other off.
+    /// </summary>
+    public void PlayeSound(AudioClip audioClip, float volume = 1.0f)
+    {
+        audioSource.PlayOneShot(audioClip, volume);
+    }
+
+}
