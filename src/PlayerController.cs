@@ -55,6 +55,7 @@ public class PlayerController : MonoBehaviour
         {
             return;
         }
+        HandleInput();
 
         if (transform.position.x<0)
         {
@@ -81,9 +82,6 @@ public class PlayerController : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Not called from Update, so the Space key currently does nothing.
-    /// </summary>
     void HandleInput()
     {
         if (Input.GetKeyDown(KeyCode.Space))
