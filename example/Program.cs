@@ -29,9 +29,7 @@ while ((line = Console.ReadLine()) != null)
             Engine.Run(seconds);
             break;
         case "click" when button != null:
-            button.onClick.Invoke();
-            Engine.Frame();
-            Engine.Frame();
+            Scene.Click(button);
             break;
         case "click":
             Console.WriteLine("no panel shows");

@@ -19,6 +19,13 @@ public static class Scene
         Engine.Frame();
     }
 
+    public static void Click(Button button)
+    {
+        button.onClick.Invoke();
+        Engine.Frame();
+        Engine.Frame();
+    }
+
     public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name);
 
     static void Build()

@@ -199,10 +199,7 @@ namespace UnityEngine
             }
             else
             {
-                foreach (var b in components.OfType<MonoBehaviour>().Where(b => b.enabled).ToList())
-                {
-                    Engine.Send(b, "OnDisable");
-                }
+                Engine.Message(this, "OnDisable");
             }
         }
 

@@ -10,7 +10,8 @@ public class GameTests
     static GameManager gm => GameManager.Instance;
     static GameObject player => Scene.Find("Player");
     static PlayerController controller => player.GetComponent<PlayerController>();
-    static GameObject obstacle => Scene.Find("ObstacleSpawner").GetComponent<ObstacleSpawner>().obstaclePrefabs[0];
+    static ObstacleSpawner obstacles => Scene.Find("ObstacleSpawner").GetComponent<ObstacleSpawner>();
+    static GameObject obstacle => obstacles.obstaclePrefabs[0];
     static minerSpawner bombs => Scene.Find("minerSpawner").GetComponent<minerSpawner>();
 
     public GameTests()
@@ -32,12 +33,7 @@ public class GameTests
         Engine.Run(3);
     }
 
-    static void Restart()
-    {
-        gm.restartButton.onClick.Invoke();
-        Engine.Frame();
-        Engine.Frame();
-    }
+    static void Restart() => Scene.Click(gm.restartButton);
 
     static GameObject Spawn(GameObject template, float x, float y)
     {
@@ -159,12 +155,11 @@ public class GameTests
     [Fact]
     public void ObstaclesComeFasterWithSpeedAndGoAfterTenSeconds()
     {
-        var spawner = Scene.Find("ObstacleSpawner").GetComponent<ObstacleSpawner>();
         var next = typeof(ObstacleSpawner).GetField("nextSpawnTime", BindingFlags.Instance | BindingFlags.NonPublic);
         Tap();
         var first = Assert.Single(Obstacles());
         Assert.Equal(12, first.transform.position.x);
-        Assert.InRange((float)next.GetValue(spawner) - Time.time, 0.75f, 1.5f);
+        Assert.InRange((float)next.GetValue(obstacles) - Time.time, 0.75f, 1.5f);
         Engine.Run(9.9f);
         Assert.Contains(first, Engine.objects);
         Engine.Run(0.12f);
@@ -172,7 +167,7 @@ public class GameTests
         Restart();
         Engine.Run(13);
         Tap();
-        Assert.InRange((float)next.GetValue(Scene.Find("ObstacleSpawner").GetComponent<ObstacleSpawner>()) - Time.time, 0.45f, 0.9f);
+        Assert.InRange((float)next.GetValue(obstacles) - Time.time, 0.45f, 0.9f);
     }
 
     [Fact]
