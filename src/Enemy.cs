@@ -25,7 +25,7 @@ public class Enemy : MonoBehaviour
         // health.
         if (collision.gameObject.CompareTag("Miner"))
         {
-            SoundManager.instance.PlayeSound(AudioClip);
+            SoundManager.instance.PlaySound(AudioClip);
             CameraShake.instance.Shake(3f, 0.5f, 80);
             currentHealthy-=10f;
             StartCoroutine(turnred());    

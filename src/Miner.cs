@@ -13,7 +13,7 @@ public class Miner : MovingObject
             collision.gameObject.GetComponent<Rigidbody2D>().AddForce(Vector2.up*500, ForceMode2D.Impulse);
             if (clips != null)
             {
-                SoundManager.instance.PlayeSound(clips);
+                SoundManager.instance.PlaySound(clips);
             }
             // The boom effect only spawns when a particle prefab is also set.
             if (partiacl != null)

@@ -27,7 +27,7 @@ public class MovingObject : MonoBehaviour
 
             if (clips != null)
             {
-                SoundManager.instance.PlayeSound(clips);
+                SoundManager.instance.PlaySound(clips);
             }
             if (partiacl!=null)
             {

@@ -33,7 +33,7 @@ public class PlayerController : MonoBehaviour
     private void EventHander_OnWinEvent()
     {
         //播放音效
-        SoundManager.instance.PlayeSound(winAudio);
+        SoundManager.instance.PlaySound(winAudio);
         ani.SetBool("win", true);
     }
 
@@ -132,7 +132,7 @@ public class PlayerController : MonoBehaviour
         // second.
         ani.SetInteger("jumpIndex", jumpIndex);
         //播放跳跃音效
-        SoundManager.instance.PlayeSound(jumpAudio[Random.Range(0,jumpAudio.Length)]);
+        SoundManager.instance.PlaySound(jumpAudio[Random.Range(0,jumpAudio.Length)]);
         // Setting velocity directly rather than adding force makes each jump the same height
         // whatever the current fall speed.
         rb.velocity = new Vector2(rb.velocity.x, jumpForce);

@@ -22,13 +22,13 @@ public class SoundManager : MonoBehaviour
     }
     private void EventHander_OnGameOvertEvent()
     {
-        PlayeSound(failAudio[Random.Range(0, failAudio.Length)]);
+        PlaySound(failAudio[Random.Range(0, failAudio.Length)]);
     }
 
     /// <summary>
     /// PlayOneShot lets clips overlap on the single source rather than cutting each other off.
     /// </summary>
-    public void PlayeSound(AudioClip audioClip, float volume = 1.0f)
+    public void PlaySound(AudioClip audioClip, float volume = 1.0f)
     {
         audioSource.PlayOneShot(audioClip, volume);
     }
