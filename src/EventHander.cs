@@ -13,10 +13,10 @@ public static class EventHander
         OnGameStartEvent?.Invoke();
     }
 
-    public static event Action OnGameOvertEvent;
-    public static void CallOnGameOvertEvent()
+    public static event Action OnGameOverEvent;
+    public static void CallOnGameOverEvent()
     {
-        OnGameOvertEvent?.Invoke();
+        OnGameOverEvent?.Invoke();
     }
     public static event Action OnWinEvent;
     public static void CallOnWinEvent()

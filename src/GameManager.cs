@@ -32,7 +32,7 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 1;
         Instance = this;
         EventHander.OnGameStartEvent += EventHander_OnGameStartEvent;
-        EventHander.OnGameOvertEvent += EventHander_OnGameOvertEvent;
+        EventHander.OnGameOverEvent += EventHander_OnGameOverEvent;
         EventHander.OnWinEvent += EventHander_OnWinEvent;
 
         // Best score is stored as an int, so the float score is truncated when saved.
@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour
     private void OnDisable()
     {
         EventHander.OnGameStartEvent -= EventHander_OnGameStartEvent;
-        EventHander.OnGameOvertEvent -= EventHander_OnGameOvertEvent;
+        EventHander.OnGameOverEvent -= EventHander_OnGameOverEvent;
         EventHander.OnWinEvent -= EventHander_OnWinEvent;
     }
     private void Update()
@@ -76,7 +76,7 @@ public class GameManager : MonoBehaviour
         StartText.SetActive(false);
     }
 
-    private void EventHander_OnGameOvertEvent()
+    private void EventHander_OnGameOverEvent()
     {
         // Only a loss plays the timeline; a win does not.
         playableDirector.Play();

@@ -98,7 +98,7 @@ public class PlayerController : MonoBehaviour
         // ends the run.
         if (((1 << other.gameObject.layer) & obstacleLayer) != 0)
         {
-            EventHander.CallOnGameOvertEvent();
+            EventHander.CallOnGameOverEvent();
         }
     }
 

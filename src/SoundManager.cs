@@ -12,15 +12,15 @@ public class SoundManager : MonoBehaviour
         // instance.
         instance = this;
 
-        EventHander.OnGameOvertEvent += EventHander_OnGameOvertEvent;
+        EventHander.OnGameOverEvent += EventHander_OnGameOverEvent;
 
     }
 
     private void OnDestroy()
     {
-        EventHander.OnGameOvertEvent -= EventHander_OnGameOvertEvent;
+        EventHander.OnGameOverEvent -= EventHander_OnGameOverEvent;
     }
-    private void EventHander_OnGameOvertEvent()
+    private void EventHander_OnGameOverEvent()
     {
         PlaySound(failAudio[Random.Range(0, failAudio.Length)]);
     }
