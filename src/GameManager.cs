@@ -80,17 +80,17 @@ public class GameManager : MonoBehaviour
     {
         // Only a loss plays the timeline; a win does not.
         playableDirector.Play();
-        GameFinidsh();
+        GameFinish();
         gameoverUI.SetActive(true);
     }
 
     private void EventHander_OnWinEvent()
     {
-        GameFinidsh();
+        GameFinish();
         gamewinUI.SetActive(true);
     }
 
-    private void GameFinidsh()
+    private void GameFinish()
     {
         // Leaving Playing stops score, spawning and obstacle movement, all of which check this
         // state.
