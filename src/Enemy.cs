@@ -28,7 +28,7 @@ public class Enemy : MonoBehaviour
             SoundManager.instance.PlaySound(AudioClip);
             CameraShake.instance.Shake(3f, 0.5f, 80);
             currentHealthy-=10f;
-            StartCoroutine(turnred());    
+            StartCoroutine(TurnRed());    
         }
 
         // The health bar stays hidden until the first damage.
@@ -47,7 +47,7 @@ public class Enemy : MonoBehaviour
             Destroy(gameObject);    
         }
     }
-    IEnumerator turnred()
+    IEnumerator TurnRed()
     {
         spriteRenderer.color = Color.red;
         yield return new WaitForSeconds(0.3f);
