@@ -14,8 +14,8 @@ public class BackgroundSpawner : MonoBehaviour
             backgroundSpawnTimmer = 0;
             // Spawns at this spawner's x with a random height between -1 and 2; the prefab is
             // picked at random from the array, which must not be empty.
-            Vector2 tempObjetcPos = new Vector2(transform.position.x, Random.Range(-1f, 2f));
-            GameObject go = Instantiate(backgroundPrefab[Random.Range(0, backgroundPrefab.Length)], tempObjetcPos, Quaternion.identity);
+            Vector2 spawnPosition = new Vector2(transform.position.x, Random.Range(-1f, 2f));
+            GameObject go = Instantiate(backgroundPrefab[Random.Range(0, backgroundPrefab.Length)], spawnPosition, Quaternion.identity);
             go.transform.localScale *= Random.Range(0.8f, 2f);
             // Translate runs once here, so the clone is only nudged by a fraction of a unit and
             // gets no lasting motion from this script.
