@@ -37,7 +37,7 @@ public class Enemy : MonoBehaviour
             healthyBar.SetActive(true);
         }
 
-        healthyBarImage.fillAmount = (float)currentHealthy / healthyMax;
+        healthyBarImage.fillAmount = currentHealthy / healthyMax;
 
         // The win event fires before the object is destroyed, so listeners run while this enemy
         // still exists.
