@@ -110,7 +110,7 @@ public class GameManager : MonoBehaviour
         for (int i = 0; i < effect.Length; i++)
         {
             // Every entry must be assigned or this throws when SpeedUp runs.
-            effect[i].gameObject.SetActive(true);
+            effect[i].SetActive(true);
         }
         gameSpeed += 4;
     }

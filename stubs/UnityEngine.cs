@@ -170,7 +170,6 @@ namespace UnityEngine
             }
         }
 
-        public GameObject gameObject => this;
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T AddComponent<T>() where T : Component, new() => Attach(new T());
         public bool CompareTag(string tag) => this.tag == tag;
