@@ -68,7 +68,7 @@ public class PlayerController : MonoBehaviour
 
     /// <summary>
     /// Ground state is reset by OnCollisionEnter2D on a "ground" tag; this raycast check isn't
-    /// called by the code shown.
+    /// called anywhere.
     /// </summary>
     void CheckGrounded()
     {
