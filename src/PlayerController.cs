@@ -94,9 +94,9 @@ public class PlayerController : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        // Converts the layer index into a bit to test against the mask; any obstacle-layer trigger
-        // ends the run.
-        if (((1 << other.gameObject.layer) & obstacleLayer) != 0)
+        // Converts the layer index into a bit to test against the mask; an obstacle-layer trigger
+        // ends the run unless it has already ended.
+        if (((1 << other.gameObject.layer) & obstacleLayer) != 0 && GameManager.Instance.currentState != GameState.GameOver)
         {
             EventHander.CallOnGameOverEvent();
         }
