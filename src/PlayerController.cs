@@ -112,7 +112,11 @@ public class PlayerController : MonoBehaviour
     }
     private void OnFingerDown(LeanFinger obj)
     {
-        // The first tap both starts the game and jumps.
+        // The first tap both starts the game and jumps; after a win or loss a tap does nothing.
+        if (GameManager.Instance.currentState==GameState.GameOver)
+        {
+            return;
+        }
         if (GameManager.Instance.currentState==GameState.Menu)
         {
             EventHander.CallOnGameStartEvent();
