@@ -21,6 +21,11 @@ public class Enemy : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
+        // Destroy waits for the end of the frame, so triggers after the killing hit are ignored.
+        if (currentHealthy<=0)
+        {
+            return;
+        }
         // Only objects tagged "Miner" do damage; 10 per hit means ten hits from the default 100
         // health.
         if (collision.gameObject.CompareTag("Miner"))
